@@ -1,5 +1,8 @@
 using UnityEngine;
 
+public delegate void ClickEventHandler(object sender, System.EventArgs e);
+public delegate void ReleaseEventHandler(object sender, System.EventArgs e);
+
 /// <summary>
 /// Raycasts from the HUD camera each frame, scales itself up on hover, and raises click and release
 /// events.
