@@ -109,6 +109,7 @@ public class AgentBehaviors : MonoBehaviour
     }
     void PlayAnimation(string newAnim)
     {
+        animation.CrossFade(newAnim);
     }
 
     bool IsAtTarget()

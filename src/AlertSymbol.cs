@@ -19,7 +19,8 @@ public class AlertSymbol : MonoBehaviour
     {
         if (Time.time - lastSoundTime > 5)
         {
-            lastSoundTime = Time.time;          
+            lastSoundTime = Time.time;
+            AudioManager.Instance().PlaySound(AudioManager.SoundNames.Alert);
         }
 
         lastTime = Time.time;

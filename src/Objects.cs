@@ -175,7 +175,7 @@ public class Objects : MonoBehaviour {
 		for(int i = 0; i < inRangeAi.Count; i++)
 		{
 			// Objects with no ScareAI receiver are skipped without error.
-			inRangeAi[i].SendMessage("ScareAI", amount, SendMessageOptions.DontRequireReceiver);
+			inRangeAi[i].SendMessage("ScareAI", (int)amount, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 	

@@ -40,7 +40,7 @@ public class PlayerBehavoir : MonoBehaviour
         switch (inputType)
         {
             case enumInputType.Keyboard:
-                Keyboard();
+                Keyboard(KeyCode.E, KeyCode.Q);
                 break;
             case enumInputType.Gamepad:
                 Gamepad();
@@ -50,10 +50,10 @@ public class PlayerBehavoir : MonoBehaviour
         }
     }
 
-    void Keyboard()
+    void Keyboard(KeyCode interactKey, KeyCode possessKey)
     {
         // Reset Timers for overcharge and3 cancel overload
-        if (Input.GetKeyUp(KeyCode.E))
+        if (Input.GetKeyUp(interactKey))
         {
             overloadTimer = 0;
             waitTimer = 0;
@@ -64,7 +64,7 @@ public class PlayerBehavoir : MonoBehaviour
             }
         }
         // Wait to overload            
-        else if (Input.GetKey(KeyCode.E))
+        else if (Input.GetKey(interactKey))
         {
             waitTimer += Time.deltaTime;
             // Overloading starts only after E is held for timeToWait seconds. Progress is passed
@@ -87,7 +87,7 @@ public class PlayerBehavoir : MonoBehaviour
             }
         }
         // Possess object
-        if (Input.GetKeyDown(KeyCode.Q) && hitGameObject != null)
+        if (Input.GetKeyDown(possessKey) && hitGameObject != null)
         {
             GetScriptFromRaycast();
             if (hitGameObject != null && hitObjectScript != null)
@@ -97,7 +97,7 @@ public class PlayerBehavoir : MonoBehaviour
 
     void Gamepad()
     {
-
+        Keyboard(KeyCode.JoystickButton0, KeyCode.JoystickButton1);
     }
 
     void GetScriptFromRaycast()
