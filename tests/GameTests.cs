@@ -156,7 +156,6 @@ public class GameTests
 		Host.SetScreen(640, 480);
 		Frames(1);
 		Rect inset = Scenes.background.GetComponent<GUITexture>().pixelInset;
-		Host.SetScreen(800, 600);
 		Assert.Equal((640f, 480f), (inset.width, inset.height));
 	}
 

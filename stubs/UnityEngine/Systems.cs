@@ -12,7 +12,7 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 	}
 
-	public enum KeyCode { A, D, E, Q, S, W, JoystickButton0, JoystickButton1, JoystickButton2, JoystickButton3 }
+	public enum KeyCode { A, D, E, Q, S, W, JoystickButton0, JoystickButton1 }
 
 	// Down and Up come from the change since the last frame.
 	public static class Input
