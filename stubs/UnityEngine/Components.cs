@@ -144,8 +144,11 @@ namespace UnityEngine
 			get
 			{
 				foreach (GameObject g in GameObject.FindGameObjectsWithTag("MainCamera"))
-					if (g.GetComponent<Camera>() != null && g.GetComponent<Camera>().enabled)
-						return g.GetComponent<Camera>();
+				{
+					Camera camera = g.GetComponent<Camera>();
+					if (camera != null && camera.enabled)
+						return camera;
+				}
 				return null;
 			}
 		}
