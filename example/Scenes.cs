@@ -93,8 +93,8 @@ public static class Scenes
 		haunting.hunterProgress = Make("Hunter Meter", Vector3.zero).AddComponent<tk2dUIProgressBar>();
 		PlayerMovement movement = player.AddComponent<PlayerMovement>();
 		movement.playerObject = body.transform;
-		movement.walkSpeed = 300;
-		movement.playerGravity = new Vector3(0, -600, 0);
+		movement.walkSpeed = 5;
+		movement.playerGravity = new Vector3(0, -9.81f, 0);
 
 		mainCamera = Make("Main Camera", eye.transform.position, tag: "MainCamera");
 		movement.playerCam = look.cameraObject = mainCamera.AddComponent<Camera>();

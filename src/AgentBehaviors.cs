@@ -159,6 +159,7 @@ public class AgentBehaviors : MonoBehaviour
         {
             isEscaping = true;
             GameManager.Instance().HunterLeave();
+            Deliberate();
         }
       
         // handle what to do for every state

@@ -23,6 +23,7 @@ public class PlayerMovement : MonoBehaviour
         Vector3 horMovement = playerObject.transform.right;
 
         Vector3 gravityChecked = Vector3.zero;
+        Vector3 fallVelocity = Vector3.zero;
 
 
         // Check for ground
@@ -49,15 +50,16 @@ public class PlayerMovement : MonoBehaviour
         {
             Debug.DrawRay(downRay.origin, downRay.direction, Color.red);
             gravityChecked += playerGravity;
+            fallVelocity.y = playerObject.rigidbody.velocity.y;
         }
 
         
         // Velocity from input; check if input will change velocity to slope changes and general velocity changes.
         // Then channge the velocity based on gravity
-        playerObject.rigidbody.velocity = vertMovement * Input.GetAxis("Vertical") * walkSpeed * Time.deltaTime;
-        playerObject.rigidbody.velocity += horMovement * Input.GetAxis("Horizontal") * walkSpeed * Time.deltaTime;
-        // Velocity is rebuilt from input and gravity every frame, so no earlier velocity carries
-        // over.
-        playerObject.rigidbody.velocity += gravityChecked * Time.deltaTime;
+        playerObject.rigidbody.velocity = vertMovement * Input.GetAxis("Vertical") * walkSpeed;
+        playerObject.rigidbody.velocity += horMovement * Input.GetAxis("Horizontal") * walkSpeed;
+        // Velocity is rebuilt from input every frame; only the fall speed carries over, while there
+        // is no ground below, so gravity builds up.
+        playerObject.rigidbody.velocity += fallVelocity + gravityChecked * Time.deltaTime;
     }
 }

@@ -187,9 +187,11 @@ public class GameTests
 		Vector3 walked = Scenes.body.transform.position;
 		Assert.Equal(2.5f, walked.z, 1);
 		Assert.Equal(0.9f, walked.y, 4);
-		Scenes.body.transform.position = new Vector3(0, 5, 0);
-		Frames(3);
-		Assert.InRange(Scenes.body.transform.position.y, 4, 4.9f);
+		Scenes.body.transform.position = new Vector3(0, 10, 0);
+		Frames(30);
+		Assert.InRange(Scenes.body.transform.position.y, 8.7f, 8.9f);
+		Frames(90);
+		Assert.InRange(Scenes.body.transform.position.y, 0.5f, 1);
 	}
 
 	[Fact]
@@ -410,7 +412,6 @@ public class GameTests
 		Frames(1);
 		Assert.True(Hunter.isEscaping);
 		Assert.False(Scenes.winScreen.activeSelf);
-		Hunter.ScareAI(10);
 		Frames(60);
 		Assert.Equal(Scenes.houseDoor.transform, Scenes.hunter.GetComponent<Agent>().targetLocation);
 		Assert.InRange(Scenes.hunter.transform.position.z, 12, 14);
@@ -492,8 +493,6 @@ public class GameTests
 		Hunter.ScareAI(21);
 		Frames(1);
 		Assert.Equal("Scared \n100%", Hunter.scarenessText.text);
-		Assert.Equal(AgentBehaviors.BehaviorStates.ChasePlayer, Hunter.currentState);
-		Hunter.ScareAI(0);
 		Assert.Equal(AgentBehaviors.BehaviorStates.GoToLocation, Hunter.currentState);
 		Assert.Equal(Scenes.houseDoor.transform, Hunter.navAgent.targetLocation);
 		Assert.False(Hunter.scarenessText.gameObject.activeSelf);
