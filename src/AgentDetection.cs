@@ -34,7 +34,7 @@ public class AgentDetection : MonoBehaviour {
                 // While the player stays seen, a scare happens at most once every half second.
                 if(Time.time - lastTime > 0.5)
                 {
-                    lastTime = (float)Time.time;
+                    lastTime = Time.time;
                     hasPlayerBeenInRadus = true;
                     npcBehavior.ScareAI(scareHigh);  
                     // The detection meter grows by ten times scareHigh here, but only five times
@@ -49,7 +49,7 @@ public class AgentDetection : MonoBehaviour {
             { 
                 if(Time.time - lastTime > 0.5)
                 {
-                    lastTime = (float)Time.time;
+                    lastTime = Time.time;
                     npcBehavior.ScareAI(scareMedium);
                     hasPlayerBeenInRadus = true;
                     GameManager.Instance().playerObject.transform.parent.GetComponent<PlayerBehavoir>().AddHunterAmount(scareMedium * 5);

@@ -29,7 +29,7 @@ public class HUDPosition : MonoBehaviour {
     		Vector3 point = Camera.main.ScreenToWorldPoint(new Vector3(screenpos.x, screenpos.y, 0.8758961f));
     		
     		//PositionSprite
-    		transform.position = new Vector3(point.x, point.y, point.z);
+    		transform.position = point;
     		transform.forward = Camera.main.transform.forward;
     		
     		float distance = Vector3.Distance(target.position, point);
