@@ -10,7 +10,6 @@ namespace UnityEngine
 		public Vector3 velocity, angularVelocity;
 		public bool isKinematic;
 		public bool useGravity = true;
-		public float mass = 1;
 		internal Vector3 force, torque;
 
 		public void AddForce(Vector3 f) { force += f; }
@@ -70,7 +69,6 @@ namespace UnityEngine
 		string playing;
 
 		public void CrossFade(string animation) { playing = animation; }
-		public bool Play(string animation) { playing = animation; return true; }
 		public bool IsPlaying(string name) { return playing == name; }
 	}
 

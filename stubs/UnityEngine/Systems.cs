@@ -128,8 +128,8 @@ namespace UnityEngine
 			{
 				if (!body.isKinematic)
 				{
-					body.velocity += body.force * (dt / body.mass) + (body.useGravity ? gravity * dt : Vector3.zero);
-					body.angularVelocity += body.torque * (dt / body.mass);
+					body.velocity += body.force * dt + (body.useGravity ? gravity * dt : Vector3.zero);
+					body.angularVelocity += body.torque * dt;
 					body.transform.position += body.velocity * dt;
 					if (body.angularVelocity.magnitude > 0)
 						body.transform.rotation = Quaternion.AngleAxis(body.angularVelocity.magnitude * dt / Mathf.Deg2Rad, body.angularVelocity) * body.transform.rotation;
