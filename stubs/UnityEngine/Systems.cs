@@ -74,7 +74,7 @@ namespace UnityEngine
 	{
 		static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
 
-		internal static IEnumerable<T> All<T>() where T : Component
+		internal static List<T> All<T>() where T : Component
 		{
 			return GameObject.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
 		}
@@ -139,8 +139,9 @@ namespace UnityEngine
 			foreach (NavMeshAgent agent in All<NavMeshAgent>())
 				if (agent.enabled)
 					agent.Move(dt);
-			foreach (BoxCollider trigger in All<BoxCollider>().Where(c => c.isTrigger))
-				foreach (BoxCollider other in All<BoxCollider>())
+			List<BoxCollider> boxes = All<BoxCollider>();
+			foreach (BoxCollider trigger in boxes.Where(c => c.isTrigger))
+				foreach (BoxCollider other in boxes)
 					if (other != trigger && Overlap(trigger, other))
 						foreach (MonoBehaviour behaviour in trigger.gameObject.Behaviours())
 							if (behaviour.enabled)
